@@ -1,0 +1,56 @@
+using UnityEngine;
+
+public class BulletStatic : MonoBehaviour
+{
+    public GameObject rotationPivot;
+    public GameObject staticTurret;
+    public GameObject staticTurretBody;
+    float speed = 13f;
+    float step;
+
+    Rigidbody2D rb;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        rb = GetComponent<Rigidbody2D>();
+        staticTurret = GameObject.FindWithTag("Static Turret");
+        rotationPivot = GameObject.FindGameObjectWithTag("RotationPivot");
+        Debug.Log("Rotation Pivot Z: " + rotationPivot.transform.localEulerAngles.z);
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        step = speed * Time.deltaTime;
+
+        if (rotationPivot.transform.localEulerAngles.z == 0f)
+        {
+            rb.velocity = Vector3.up * speed;
+        } else if (rotationPivot.transform.localEulerAngles.z == 270f)
+        {
+            rb.velocity = Vector3.left * speed;
+        }else if (rotationPivot.transform.localEulerAngles.z == 90f)
+        {
+            rb.velocity = Vector3.down * speed;
+        } else if (rotationPivot.transform.localEulerAngles.z == 180f)
+        {
+            rb.velocity = Vector3.right * speed;
+        }
+
+
+        
+    }
+
+    void OnTriggerEnter2D(Collider2D collision)
+    {
+        if(collision.tag == "Player" || collision.tag == "Wall")
+        {
+            Debug.Log("Collided with player or wall");
+            Destroy(this.gameObject);
+        } 
+    }
+
+    
+    
+}
