@@ -9,7 +9,6 @@ Print();
 while (Console.ReadLine() is string line)
 {
     float x = 0f, y = 0f, wait = Game.FrameTime;
-    UI ui = Engine.objects.Select(o => o.GetComponent<UI>()).FirstOrDefault(u => u != null);
     switch (line.Split(' ', StringSplitOptions.RemoveEmptyEntries))
     {
         case ["mouse", string screenX, string screenY] when float.TryParse(screenX, out x) && float.TryParse(screenY, out y):
@@ -18,7 +17,8 @@ while (Console.ReadLine() is string line)
         case ["click"]:
             Input.mouseButtonUp = true;
             break;
-        case ["button", string name] when ui?.GetType().GetMethod(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly) is MethodInfo button:
+        case ["button", string name] when typeof(UI).GetMethod(name, BindingFlags.Public | BindingFlags.Instance | BindingFlags.DeclaredOnly) is MethodInfo button
+            && Engine.objects.Select(o => o.GetComponent<UI>()).FirstOrDefault(u => u != null) is UI ui:
             button.Invoke(ui, null);
             break;
         case ["wait", string seconds] when float.TryParse(seconds, out wait):
