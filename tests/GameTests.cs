@@ -2,8 +2,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class GameTests
 {
     const float Frame = Game.FrameTime;
@@ -136,12 +134,14 @@ public class GameTests
     [Theory]
     [InlineData(270f, -13f, 0f)]
     [InlineData(0f, 0f, 13f)]
-    [InlineData(90f, 0f, -13f)]
+    [InlineData(89.9999f, 0f, -13f)]
     [InlineData(180f, 13f, 0f)]
     public void StaticTurretFiresEveryTwoAndFiveEighthsSecondsWhereItsPivotPoints(float angle, float x, float y)
     {
         Level();
-        Find("Rotation Pivot").transform.rotation = Quaternion.Euler(0f, 0f, angle);
+        var pivot = new GameObject("Second Pivot");
+        pivot.transform.rotation = Quaternion.Euler(0f, 0f, angle);
+        Find<EnemyStaticTurret>("Static Turret").rotationPivot = pivot;
         Engine.Frame(Frame);
         Rigidbody2D bullet = Find<Rigidbody2D>("Static Bullet(Clone)");
         Engine.Frame(Frame);

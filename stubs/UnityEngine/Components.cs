@@ -64,16 +64,10 @@ public class AudioSource : Behaviour
 
 public class Camera : Behaviour
 {
-    public float orthographicSize = 5f;
-    public int pixelWidth = 800, pixelHeight = 600;
-
     public static Camera main => GameObject.FindGameObjectWithTag("MainCamera")?.GetComponent<Camera>();
 
-    public Vector3 ScreenToWorldPoint(Vector3 position)
-    {
-        float unitsPerPixel = 2f * orthographicSize / pixelHeight;
-        return transform.position + new Vector3((position.x - pixelWidth / 2f) * unitsPerPixel, (position.y - pixelHeight / 2f) * unitsPerPixel, position.z);
-    }
+    public Vector3 ScreenToWorldPoint(Vector3 position) =>
+        transform.position + new Vector3((position.x - 400f) / 60f, (position.y - 300f) / 60f, position.z);
 }
 
 public static class Input

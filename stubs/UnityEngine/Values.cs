@@ -30,6 +30,8 @@ public static class Mathf
     public const float Rad2Deg = 180f / MathF.PI;
 
     public static float Atan2(float y, float x) => MathF.Atan2(y, x);
+
+    public static int RoundToInt(float f) => (int)MathF.Round(f);
 }
 
 public static class Time

@@ -15,7 +15,10 @@ public class BulletStatic : MonoBehaviour
     {
         rb = GetComponent<Rigidbody2D>();
         staticTurret = GameObject.FindWithTag("Static Turret");
-        rotationPivot = GameObject.FindGameObjectWithTag("RotationPivot");
+        if (rotationPivot == null)
+        {
+            rotationPivot = GameObject.FindGameObjectWithTag("RotationPivot");
+        }
         Debug.Log("Rotation Pivot Z: " + rotationPivot.transform.localEulerAngles.z);
     }
 
@@ -23,17 +26,18 @@ public class BulletStatic : MonoBehaviour
     void Update()
     {
         step = speed * Time.deltaTime;
+        int angle = Mathf.RoundToInt(rotationPivot.transform.localEulerAngles.z) % 360;
 
-        if (rotationPivot.transform.localEulerAngles.z == 0f)
+        if (angle == 0f)
         {
             rb.velocity = Vector3.up * speed;
-        } else if (rotationPivot.transform.localEulerAngles.z == 270f)
+        } else if (angle == 270f)
         {
             rb.velocity = Vector3.left * speed;
-        }else if (rotationPivot.transform.localEulerAngles.z == 90f)
+        }else if (angle == 90f)
         {
             rb.velocity = Vector3.down * speed;
-        } else if (rotationPivot.transform.localEulerAngles.z == 180f)
+        } else if (angle == 180f)
         {
             rb.velocity = Vector3.right * speed;
         }

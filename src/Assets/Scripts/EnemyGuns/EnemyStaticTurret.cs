@@ -22,7 +22,7 @@ public class EnemyStaticTurret : MonoBehaviour
     {
         if (canShoot)
             {
-                Instantiate(bullet, endOfBarrell.transform.position, Quaternion.identity);
+                Instantiate(bullet, endOfBarrell.transform.position, Quaternion.identity).GetComponent<BulletStatic>().rotationPivot = rotationPivot;
                 canShoot = false;
                 StartCoroutine("ShootPlayer");
             }
