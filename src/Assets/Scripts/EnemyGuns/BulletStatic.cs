@@ -28,16 +28,16 @@ public class BulletStatic : MonoBehaviour
         step = speed * Time.deltaTime;
         int angle = Mathf.RoundToInt(rotationPivot.transform.localEulerAngles.z) % 360;
 
-        if (angle == 0f)
+        if (angle == 0)
         {
             rb.velocity = Vector3.up * speed;
-        } else if (angle == 270f)
+        } else if (angle == 270)
         {
             rb.velocity = Vector3.left * speed;
-        }else if (angle == 90f)
+        }else if (angle == 90)
         {
             rb.velocity = Vector3.down * speed;
-        } else if (angle == 180f)
+        } else if (angle == 180)
         {
             rb.velocity = Vector3.right * speed;
         }
